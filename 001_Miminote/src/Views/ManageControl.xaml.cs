@@ -1,0 +1,62 @@
+using MaterialDesignColors;
+using MaterialDesignThemes.Wpf;
+using Miminote.Callbacks;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+
+namespace Miminote.Views
+{
+    /// <summary>
+    /// ManageControl.xaml 的交互逻辑
+    /// </summary>
+    public partial class ManageControl : UserControl
+    {
+        public ManageControl()
+        {
+            this.InitializeComponent();
+        }
+
+        public void SetTheme(string themeName)
+        {
+            // Only the exact, case-sensitive string "dark" selects the dark look; null or anything
+            // else gives light.
+            this.ModifyTheme(themeName == "dark");
+
+        }
+
+        private void ModifyTheme(bool isDarkTheme)
+        {
+            if (isDarkTheme)
+            {
+                PrimaryColor primaryColor = PrimaryColor.Blue;
+                Color color = SwatchHelper.Lookup[(MaterialDesignColor)primaryColor];
+                // The swatch lookup result is overwritten here, so the accent is always this fixed
+                // colour; primary and secondary both use it.
+                color = (Color)ColorConverter.ConvertFromString("#FF60CDFF");
+
+                this.Resources.SetTheme(Theme.Create(Theme.Dark, color, color));
+            }
+            else
+            {
+                PrimaryColor primaryColor = PrimaryColor.Blue;
+                Color color = SwatchHelper.Lookup[(MaterialDesignColor)primaryColor];
+                color = (Color)ColorConverter.ConvertFromString("#FF005FB8");
+
+                this.Resources.SetTheme(Theme.Create(Theme.Light, color, color));
+            }
+        }
+
+        private void PlusOneNoteMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            // Marked handled in the preview phase, so the tab click stops before the tab control
+            // acts on it.
+            e.Handled = true;
+            // With no subscriber assigned, the click does nothing.
+            if (CallBack.MiminoteCallBackAddNewNote != null)
+            {
+                CallBack.MiminoteCallBackAddNewNote();
+            }
+        }
+    }
+}
