@@ -170,7 +170,7 @@ namespace Miminote
             // An empty note that is not a checklist is deleted outright and not sent to the trash.
             // Every other note is only flagged, so the weekly purge or the trash view removes it
             // later.
-            if (string.IsNullOrEmpty(note.TextView) && !note.IsCheckList)
+            if (string.IsNullOrEmpty(note.Text) && !note.IsCheckList)
             {
                 note.IsDeleted = true;
                 NoteDataManager.DelData(note);

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Miminote
+{
+    public partial class App : Application
+    {
+    }
+}
