@@ -13,6 +13,7 @@ using Miminote.Callbacks;
 using Miminote.NoteDataStore;
 using Miminote.Properties;
 using Miminote.SettingsApp;
+using Miminote.Views;
 using Microsoft.Xaml.Behaviors.Core;
 using Microsoft.WindowsAPICodePack.Taskbar;
 using System.ComponentModel;
@@ -27,6 +28,7 @@ namespace Miminote
         private System.Windows.Forms.NotifyIcon _notifyIcon;
         private readonly Random _random = new Random();
         private Timer _timerForDeleted;
+        private Window _manageWindow;
         private const int WM_DWMSENDICONICTHUMBNAIL = 0x031F;
 
         public MiminoteMainWindow()
@@ -49,6 +51,22 @@ namespace Miminote
             var handle = new WindowInteropHelper(this).Handle;
             TaskBar.EnableCustomWindowPreview(new WindowInteropHelper(this).Handle, true);
             TaskBar.EnableFlip3D(handle, false);
+
+            _notifyIcon = new System.Windows.Forms.NotifyIcon
+            {
+                Icon = System.Drawing.SystemIcons.Application,
+                Text = "Miminote",
+                Visible = true,
+                ContextMenuStrip = new System.Windows.Forms.ContextMenuStrip()
+            };
+            _notifyIcon.ContextMenuStrip.Items.Add("Manage notes", null, (o, args) => ShowManageWindow());
+            _notifyIcon.MouseClick += (o, args) =>
+            {
+                if (args.Button == System.Windows.Forms.MouseButtons.Left)
+                {
+                    ShowAll();
+                }
+            };
 
             LoadAllNotes();
 
@@ -266,6 +284,29 @@ namespace Miminote
         public void ShowAll()
         {
             NoteDataManager.ShowAllNotes();
+        }
+
+        /// <summary>
+        /// Shows the one manage window, or brings the open one forward.
+        /// </summary>
+        private void ShowManageWindow()
+        {
+            if (_manageWindow == null)
+            {
+                _manageWindow = new Window
+                {
+                    Title = "Miminote",
+                    Content = new ManageControl(),
+                    Owner = SettingsMiminoteManager.OwnerWindow,
+                    WindowStartupLocation = WindowStartupLocation.CenterScreen,
+                    Width = 800,
+                    Height = 600
+                };
+                _manageWindow.Closed += (o, args) => _manageWindow = null;
+                _manageWindow.Show();
+            }
+
+            _manageWindow.Activate();
         }
 
         /// <summary>

@@ -1,6 +1,8 @@
 using MaterialDesignColors;
 using MaterialDesignThemes.Wpf;
 using Miminote.Callbacks;
+using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -15,6 +17,29 @@ namespace Miminote.Views
         public ManageControl()
         {
             this.InitializeComponent();
+
+            // The views go in front of the "+" tab, each headed by its title.
+            IControl[] views = { new NotesListControl(), new ArchiveNotesControl(), new DeletedNotesControl() };
+            for (var i = 0; i < views.Length; i++)
+            {
+                TabControlManage.Items.Insert(i, new TabItem { Header = views[i].GetTitle(), Content = views[i] });
+            }
+
+            TabControlManage.SelectedIndex = 0;
+        }
+
+        private void TabControlManageSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Only the tabs are taken, as the selection changes of controls inside them bubble up here too.
+            foreach (var tabItem in e.RemovedItems.OfType<TabItem>())
+            {
+                (tabItem.Content as IControl)?.Clear();
+            }
+        }
+
+        private void ManageControlUnloaded(object sender, RoutedEventArgs e)
+        {
+            ((TabControlManage.SelectedItem as TabItem)?.Content as IControl)?.Clear();
         }
 
         public void SetTheme(string themeName)
