@@ -36,7 +36,9 @@ namespace Miminote
 
         private void TopStripMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            // DragMove returns when the mouse is released, so the note is saved once a move.
             DragMove();
+            SaveNote(sender, e);
         }
 
         private void NewNoteClick(object sender, RoutedEventArgs e)
