@@ -38,7 +38,6 @@ namespace Miminote
             CallBack.MiminoteCallBackAddNewNote += AddNewNote;
             CallBack.MiminoteCallBackCloseNote += CloseNote;
             CallBack.MiminoteCallBackToArchiveNote += ToArchiveNote;
-            CallBack.MiminoteCallBackToArchiveNote += ToArchiveNote;
         }
 
         private void MainWindow_OnLoaded(object sender, RoutedEventArgs e)
@@ -90,12 +89,12 @@ namespace Miminote
         /// <summary>
         /// This runs on a thread-pool thread when the timer fires, so it only touches the bound
         /// list through the dispatcher. The database rows are deleted first, and then the list
-        /// entries are removed on the UI thread.
+        /// entries are removed, and their windows closed, on the UI thread.
         /// </summary>
         private void DeleteAllDeleted(object sender, ElapsedEventArgs e)
         {
             var deletedNotes = new List<NoteDataModel>();
-            foreach (var note in NoteDataManager.NotesList)
+            foreach (var note in Application.Current.Dispatcher.Invoke(() => NoteDataManager.NotesList.ToList()))
             {
                 // The cutoff is 24 * 7 - 1 = 167 hours, so a trashed note is purged an hour before
                 // a full week. The hourly timer then removes it at most one hour late, close to
@@ -109,13 +108,13 @@ namespace Miminote
 
             if (deletedNotes.Any())
             {
-                // NotesList backs WPF collection views, so removals must happen on the UI thread.
-                // Removing inside the foreach above would also invalidate its enumerator, which is
-                // why the matches are collected first.
+                // NotesList backs WPF collection views, so removals must happen on the UI thread,
+                // which is why the matches are collected first.
                 Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
                         foreach (var item in deletedNotes)
                         {
+                            item.CloseForm();
                             NoteDataManager.NotesList.Remove(item);
                         }
                     })
@@ -132,20 +131,22 @@ namespace Miminote
             try
             {
                 var asm = Assembly.GetExecutingAssembly();
-                var stream = asm.GetManifestResourceStream(manifest);
-                if (stream != null)
+                using (var stream = asm.GetManifestResourceStream(manifest))
                 {
-                    var iconPath = Path.Combine(Path.GetTempPath(), name);
-                    if (File.Exists(iconPath))
-                        File.Delete(iconPath);
-                    using (var fileStream = File.Create(iconPath))
+                    if (stream != null)
                     {
-                        stream.Seek(0, SeekOrigin.Begin);
-                        stream.CopyTo(fileStream);
-                    }
+                        var iconPath = Path.Combine(Path.GetTempPath(), name);
+                        if (File.Exists(iconPath))
+                            File.Delete(iconPath);
+                        using (var fileStream = File.Create(iconPath))
+                        {
+                            stream.Seek(0, SeekOrigin.Begin);
+                            stream.CopyTo(fileStream);
+                        }
 
-                    if (File.Exists(iconPath))
-                        return iconPath;
+                        if (File.Exists(iconPath))
+                            return iconPath;
+                    }
                 }
             }
             catch (Exception)

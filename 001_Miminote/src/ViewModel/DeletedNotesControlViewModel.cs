@@ -30,6 +30,7 @@ namespace Miminote.ViewModel
                                                                              .ToList()))
             {
                 NoteDataManager.DelData(n);
+                n.CloseForm();
                 NoteDataManager.NotesList.Remove(n);
             }
         }
