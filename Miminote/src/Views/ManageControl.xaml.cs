@@ -1,4 +1,3 @@
-using MaterialDesignColors;
 using MaterialDesignThemes.Wpf;
 using Miminote.Callbacks;
 using System.Linq;
@@ -54,19 +53,14 @@ namespace Miminote.Views
         {
             if (isDarkTheme)
             {
-                PrimaryColor primaryColor = PrimaryColor.Blue;
-                Color color = SwatchHelper.Lookup[(MaterialDesignColor)primaryColor];
-                // The swatch lookup result is overwritten here, so the accent is always this fixed
-                // colour; primary and secondary both use it.
-                color = (Color)ColorConverter.ConvertFromString("#FF60CDFF");
+                // The accent is this fixed colour; primary and secondary both use it.
+                var color = (Color)ColorConverter.ConvertFromString("#FF60CDFF");
 
                 this.Resources.SetTheme(Theme.Create(Theme.Dark, color, color));
             }
             else
             {
-                PrimaryColor primaryColor = PrimaryColor.Blue;
-                Color color = SwatchHelper.Lookup[(MaterialDesignColor)primaryColor];
-                color = (Color)ColorConverter.ConvertFromString("#FF005FB8");
+                var color = (Color)ColorConverter.ConvertFromString("#FF005FB8");
 
                 this.Resources.SetTheme(Theme.Create(Theme.Light, color, color));
             }
