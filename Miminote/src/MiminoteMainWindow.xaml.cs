@@ -48,7 +48,7 @@ namespace Miminote
             Left = -50000;
             Top = -50000;
             var handle = new WindowInteropHelper(this).Handle;
-            TaskBar.EnableCustomWindowPreview(new WindowInteropHelper(this).Handle, true);
+            TaskBar.EnableCustomWindowPreview(handle, true);
             TaskBar.EnableFlip3D(handle, false);
 
             _notifyIcon = new System.Windows.Forms.NotifyIcon
@@ -81,7 +81,7 @@ namespace Miminote
             if (TaskbarManager.IsPlatformSupported)
             {
                 TaskbarManager.Instance.SetApplicationIdForSpecificWindow(
-                    new WindowInteropHelper(this).Handle,
+                    handle,
                     "Everynote");
             }
         }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Data;
 using System.Windows.Input;
@@ -26,8 +25,7 @@ namespace Miminote.ViewModel
         /// </summary>
         private void DeleteAll()
         {
-            foreach (var n in new List<NoteDataModel>(NoteDataManager.NotesList.Where(x => x.IsDeleted)
-                                                                             .ToList()))
+            foreach (var n in NoteDataManager.NotesList.Where(x => x.IsDeleted).ToList())
             {
                 NoteDataManager.DelData(n);
                 n.CloseForm();
