@@ -214,8 +214,8 @@ namespace Miminote
         /// </summary>
         private void AddNewNote()
         {
-            var screenLeftWidth = Math.Abs((int)SystemParameters.VirtualScreenWidth);
-            var screenLeftHeight = (int)SystemParameters.VirtualScreenHeight;
+            var screenWidth = Math.Abs((int)SystemParameters.VirtualScreenWidth);
+            var screenHeight = (int)SystemParameters.VirtualScreenHeight;
             var isBack = false;
 
             var callNote = NoteDataManager.NotesList.FirstOrDefault(x => x.IsCallNewNote);
@@ -245,7 +245,7 @@ namespace Miminote
                 // edge instead. For example, with a 1920 px screen and a source note at Left 1500
                 // and Width 200, X would be 1710; since 1710 + 600 exceeds 1920, X becomes 1500 -
                 // 200 - 30 = 1270.
-                if (screenLeftWidth < note.LocationX + note.Width * 3)
+                if (screenWidth < note.LocationX + note.Width * 3)
                 {
                     note.LocationX = (int)(callNote.NoteForm.Left - note.Width - 30);
                     isBack = true;
@@ -261,7 +261,7 @@ namespace Miminote
                 note.LocationY = (int)lastVisibleNote.NoteForm.Top;
                 note.LocationX = (int)(lastVisibleNote.NoteForm.Left + lastVisibleNote.NoteForm.Width + 10);
 
-                if (screenLeftWidth < note.LocationX + note.Width * 3)
+                if (screenWidth < note.LocationX + note.Width * 3)
                 {
                     note.LocationX = (int)(lastVisibleNote.NoteForm.Left - note.Width - 30);
                     isBack = true;
@@ -270,7 +270,7 @@ namespace Miminote
 
             // Cascading moves up when the note sits in the lower half of the virtual screen, and
             // down otherwise.
-            SetCascade(note, isBack, screenLeftHeight / 2 < note.LocationY);
+            SetCascade(note, isBack, screenHeight / 2 < note.LocationY);
             note.Show();
 
             // The note is shown before it is added, so SetCascade compares its position only
@@ -323,8 +323,8 @@ namespace Miminote
 
             if (noteDataModelCascad != null)
             {
-                int screenLeftWidth = Math.Abs((int)SystemParameters.PrimaryScreenWidth);
-                int screenLeftHeight = (int)SystemParameters.PrimaryScreenHeight;
+                int screenWidth = Math.Abs((int)SystemParameters.PrimaryScreenWidth);
+                int screenHeight = (int)SystemParameters.PrimaryScreenHeight;
 
                 if (back)
                 {
@@ -344,12 +344,12 @@ namespace Miminote
                     noteDataModel.LocationY += 30;
                 }
 
-                if (screenLeftWidth < noteDataModel.LocationX + noteDataModel.Width)
+                if (screenWidth < noteDataModel.LocationX + noteDataModel.Width)
                 {
                     back = true;
                     noteDataModel.LocationX -= 60;
                 }
-                if (screenLeftHeight < noteDataModel.LocationY + noteDataModel.Height)
+                if (screenHeight < noteDataModel.LocationY + noteDataModel.Height)
                 {
                     back = true;
                     noteDataModel.LocationY -= 60;
